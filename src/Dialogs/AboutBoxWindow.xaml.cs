@@ -9,7 +9,6 @@ using System.Windows.Documents;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Input;
-using Agilent.Ccl.Application.Framework;
 using Agilent.Ccl.Application.Internal;
 using Agilent.Ccl.Wsl.UI.Extensions;
 
