@@ -19,8 +19,8 @@ namespace Agilent.Ccl.Application.Gui
         /// </summary>
         public static SolidColorBrush BlueBrush
         {
-            // Each brush getter builds a new frozen brush from the palette entry on every call, so
-            // two reads never return the same instance.
+            // Each brush getter returns the slot's cached frozen brush, created on the first read,
+            // so every read returns the same instance.
             get { return GetBrush(CacheSlot.Blue); }
         }
         [NotNull]
@@ -415,8 +415,13 @@ namespace Agilent.Ccl.Application.Gui
         {
             ValidateSlotParameter(slot);
 
-            SolidColorBrush brush = CreateBrush(slot);
-            return brush;
+            lock (_syncLock)
+            {
+                var nDx = (int)slot;
+                if (_brushCache[nDx] == null)
+                    _brushCache[nDx] = CreateBrush(slot);
+                return _brushCache[nDx];
+            }
         }
 
         private static SolidColorBrush CreateBrush(CacheSlot slot)
@@ -436,13 +441,17 @@ namespace Agilent.Ccl.Application.Gui
         {
             ValidateSlotParameter(slot);
 
-            var nDx = (int)slot;
-            // The initialized flag is read before CreateColor and written back after it, so this
-            // call leaves the flag as it was.
-            bool wasAlreadyInitialized = _colorInitialized[nDx];
-            Color color = CreateColor(slot);
-            _colorInitialized[(int)slot] = wasAlreadyInitialized;
-            return color;
+            lock (_syncLock)
+            {
+                var nDx = (int)slot;
+                // The colour is unpacked on the first read only; the flag marks the slot as cached.
+                if (!_colorInitialized[nDx])
+                {
+                    _colorCache[nDx] = CreateColor(slot);
+                    _colorInitialized[nDx] = true;
+                }
+                return _colorCache[nDx];
+            }
         }
 
         /// <summary>
