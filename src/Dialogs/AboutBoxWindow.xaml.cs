@@ -291,10 +291,10 @@ namespace Agilent.Ccl.Application.Gui.Dialogs
 
             // Worked example: with OptionsMaxLines 5, item height 20 and padding 2, the list's
             // MaxHeight is 102 and its inner panel's is 100. A zero line count or item height
-            // gives an infinite cap, that is, no limit.
+            // gives an infinite cap, that is, no limit, whatever the padding.
             double childMaxHeight = this.OptionsMaxLines * OptionsListBoxItemHeight;
             double maxHeight = childMaxHeight + OptionsListBoxPadHeight;
-            _optionsListBox.MaxHeight = maxHeight > 0 ? maxHeight : double.PositiveInfinity;
+            _optionsListBox.MaxHeight = childMaxHeight > 0 ? maxHeight : double.PositiveInfinity;
             // The inner panel and grid are capped as well as the list. Without this they size to
             // all items inside the ListBox's own limit.
             if (_optionsListBox.FindDescendant<VirtualizingStackPanel>() is VirtualizingStackPanel vsp)
