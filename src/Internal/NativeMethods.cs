@@ -8,10 +8,10 @@ namespace Agilent.Ccl.Application.Internal
     /// </summary>
     internal static class NativeMethods
     {
-        [DllImport("user32.dll", SetLastError = true)]
+        [DllImport("user32.dll")]
         internal static extern int GetWindowLong(IntPtr hWnd, int nIndex);
 
-        [DllImport("user32.dll", SetLastError = true)]
+        [DllImport("user32.dll")]
         internal static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
 
         [DllImport("user32.dll")]
