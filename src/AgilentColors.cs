@@ -388,13 +388,15 @@ namespace Agilent.Ccl.Application.Gui
             CacheSlot nDx;
 
             // Enum.Parse also accepts numeric strings, such as "3", and comma-separated lists, so
-            // a string that is not a slot name can still return an index.
+            // only a defined slot name other than NumSlots is taken as a colour.
             try
             {
                 // This is not locale insensative, but we don't care as we 
                 // just want to check if the name is in the list.
                 object rawResult = Enum.Parse(typeof(CacheSlot), name);
                 nDx = (CacheSlot)rawResult;
+                if (nDx == CacheSlot.NumSlots || !Enum.IsDefined(typeof(CacheSlot), name))
+                    throw new ArgumentException("Not a colour slot name.");
             }
             catch (Exception e)
             {
