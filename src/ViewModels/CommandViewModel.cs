@@ -15,12 +15,12 @@ namespace Agilent.Ccl.Application.Gui.ViewModels
         /// </summary>
         public CommandViewModel(string displayName, ICommand command) : this(displayName, null /* toolTip */, command)
         {
-            ValdiateConstructorArguments(displayName, command);
+            ValidateConstructorArguments(displayName, command);
         }
 
         public CommandViewModel(string displayName, string toolTip, ICommand command)
         {
-            ValdiateConstructorArguments(displayName, command);
+            ValidateConstructorArguments(displayName, command);
 
             base.DisplayName = displayName;
             // Empty is stored as null here, as in the setter, so a bound ToolTip gets no value
@@ -28,7 +28,7 @@ namespace Agilent.Ccl.Application.Gui.ViewModels
             ToolTipText = string.IsNullOrEmpty(toolTip) ? null : toolTip;
             Command = command;
         }
-        private static void ValdiateConstructorArguments(string displayName, ICommand command)
+        private static void ValidateConstructorArguments(string displayName, ICommand command)
         {
             if (displayName == null) throw new ArgumentNullException("displayName");
             if (command == null) throw new ArgumentNullException("command");
