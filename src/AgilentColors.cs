@@ -374,7 +374,7 @@ namespace Agilent.Ccl.Application.Gui
         /// <summary>
         /// Exposes the palette as packed ARGB values, in slot order.
         /// </summary>
-        internal static uint[] ArbgValues
+        internal static uint[] ArgbValues
         {
             get { return _ArgbValues; }
         }
