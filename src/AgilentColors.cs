@@ -393,8 +393,7 @@ namespace Agilent.Ccl.Application.Gui
             {
                 // This is not locale insensative, but we don't care as we 
                 // just want to check if the name is in the list.
-                object rawResult = Enum.Parse(typeof(CacheSlot), name);
-                nDx = (CacheSlot)rawResult;
+                nDx = (CacheSlot)Enum.Parse(typeof(CacheSlot), name);
                 if (nDx == CacheSlot.NumSlots || !Enum.IsDefined(typeof(CacheSlot), name))
                     throw new ArgumentException("Not a colour slot name.");
             }
@@ -479,7 +478,7 @@ namespace Agilent.Ccl.Application.Gui
         private static void ValidateSlotParameter(CacheSlot slot)
         {
             // Checked in debug builds only. Release builds do no range check here.
-            Debug.Assert(((uint)slot) <= (uint)CacheSlot.NumSlots);
+            Debug.Assert(slot <= CacheSlot.NumSlots);
         }
 
         /// <summary>

@@ -244,8 +244,7 @@ namespace Agilent.Ccl.Application.Gui.Dialogs
         protected override Size MeasureOverride(Size availableSize)
         {
             this.SetOptionsListBoxMaxHeight();
-            Size returnValue = base.MeasureOverride(availableSize);
-            return returnValue;
+            return base.MeasureOverride(availableSize);
         }
 
 
